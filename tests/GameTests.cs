@@ -186,12 +186,8 @@ public class Screens : SceneTest
     [Fact]
     public void TooltipShowsOnHoverAndPlayerShowsFirstSprite()
     {
-        var box = new GameObject("box").AddComponent<RectTransform>();
-        var button = new GameObject("button");
-        button.SetActive(false);
-        var tooltip = button.AddComponent<Tooltip>();
-        tooltip.tooltip = box;
-        button.SetActive(true);
+        var tooltip = new GameObject("button").AddComponent<Tooltip>();
+        var box = tooltip.tooltip = new GameObject("box").AddComponent<RectTransform>();
         var player = PlayerObject();
         player.SetActive(true);
 
