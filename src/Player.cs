@@ -67,7 +67,7 @@ public class Player : MonoBehaviour
         // Swipes are ignored unless the game is in the play state and live.
         if(GameManager.instance.gameState == GameManager.GameState.play && GameManager.instance.isLive) {
 
-            var message = (string)null;
+            string message = null;
 
             // Store the swipe delta in a temp variable
             var swipe = finger.SwipeDelta;
