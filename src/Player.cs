@@ -133,7 +133,7 @@ public class Player : MonoBehaviour
             canIFire = fireRate;
 
             // Spawned with no rotation regardless of facing.
-            Arrow i = Instantiate(arrow, firePosition.position, Quaternion.identity);
+            Instantiate(arrow, firePosition.position, Quaternion.identity);
 
             
         }

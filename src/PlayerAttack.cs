@@ -36,6 +36,6 @@ public class PlayerAttack : MonoBehaviour {
 
     private void Fire(){
         // Unlike Player, this uses the fire point's rotation.
-        Arrow i = Instantiate(arrow, firePosition.position, firePosition.rotation);
+        Instantiate(arrow, firePosition.position, firePosition.rotation);
     }
 }
